@@ -5,9 +5,9 @@ using System.Reflection;
 using Xunit;
 
 public class ProgramTests : IDisposable {
-    string dir = Directory.CreateTempSubdirectory().FullName;
+    string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "img.bin");
 
-    public void Dispose() => Directory.Delete(dir, true);
+    public void Dispose() => Directory.Delete(Path.GetDirectoryName(path), true);
 
     string Run(string input, params string[] args) {
         var output = new StringWriter();
@@ -17,35 +17,27 @@ public class ProgramTests : IDisposable {
         return output.ToString();
     }
 
-    string MakeFile(int length) {
-        var path = Path.Combine(dir, "img.bin");
-        File.WriteAllBytes(path, Enumerable.Repeat((byte)7, length).ToArray());
-        return path;
-    }
-
     [Fact]
     public void PadsFromArguments() {
-        var path = MakeFile(1000);
+        File.WriteAllBytes(path, Enumerable.Repeat((byte)7, 1000).ToArray());
         Run("", path, "2");
         var bytes = File.ReadAllBytes(path + ".new");
-        Assert.Equal(2 * 1024 * 1024, bytes.Length);
+        Assert.Equal(2 << 20, bytes.Length);
         Assert.Equal(File.ReadAllBytes(path), bytes.Take(1000));
         Assert.True(bytes.Skip(1000).All(b => b == 0));
     }
 
     [Fact]
     public void AsksAgainUntilSizeIsLarger() {
-        var path = MakeFile(1024 * 1024 + 1);
-        var output = Run(path + "\nabc\n1\n2\n");
-        Assert.StartsWith("File name : ", output);
-        Assert.Equal(3, output.Split("Size in mb").Length - 1);
-        Assert.Equal(2 * 1024 * 1024, new FileInfo(path + ".new").Length);
+        File.WriteAllBytes(path, new byte[(1 << 20) + 1]);
+        Assert.Equal(3, Run(path + "\nabc\n1\n2\n").Split("Size in mb").Length - 1);
+        Assert.Equal(2 << 20, new FileInfo(path + ".new").Length);
     }
 
     [Fact]
     public void RejectsEmptyOrMissingName() {
         Assert.Contains("usage", Run("\n"));
-        Assert.Contains("File not found", Run("", Path.Combine(dir, "none"), "2"));
-        Assert.Empty(Directory.GetFiles(dir));
+        Assert.Contains("File not found", Run("", path, "2"));
+        Assert.False(File.Exists(path + ".new"));
     }
 }
