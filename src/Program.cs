@@ -44,14 +44,18 @@ namespace imgresize {
 
                 // Keeps prompting until the input parses as an int and its byte count is strictly
                 // larger than the file. For example, 3 MB is 3 * 1024 * 1024 = 3,145,728 bytes.
-                while ( !int.TryParse(sizeinmb, out size) || ( size * 1024 * 1024 <= img.Length ) ) {
+                while ( !int.TryParse(sizeinmb, out size) || ( (long)size * 1024 * 1024 <= img.Length ) ) {
                     
                     Console.WriteLine("Size in mb (must be greater than the actual size): ");
                     sizeinmb = Console.ReadLine();
+                    // at the end of input there is no size to read, so stop instead of asking forever
+                    if (sizeinmb == null) {
+                        return;
+                    }
                 }
 
                 // A new array is zero-filled, so every byte after the copied original stays zero.
-                byte[] bytes = new byte[size * 1024 * 1024];
+                byte[] bytes = new byte[(long)size * 1024 * 1024];
 
                 // copy original bytes onto the new img
                 System.Buffer.BlockCopy(img, 0, bytes, 0, img.Length);
